@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour; it exists only to be attached as a component.
+/// </summary>
+public class PlayerCollisions : MonoBehaviour {
+	
+}
