@@ -9,6 +9,14 @@ namespace TordeTra.SurvivalIsland.Common {
 		}
 	}
 
+	public enum DayPhase { Dawn, Day, Dusk, Night }
+
+	public enum TargetStatus { Up, Down }
+
+	public enum MenuPage { Main, Instructions, Language, Credits }
+
+	public enum FaderDirection { In, Out }
+
 	public static class Extensions {
 		public static DayPhase NextPhase (this DayPhase phase) {
 			// Steps to the next of four phases and wraps the last back to the first, so 3 becomes
