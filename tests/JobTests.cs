@@ -61,7 +61,7 @@ public class JobTests : IDisposable {
 		return hint.enabled ? hint.text : null;
 	}
 
-	private static string Camera() {
+	private static string ShownCamera() {
 		return UnityEngine.Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().Single(c => c.enabled).name;
 	}
 
@@ -219,7 +219,7 @@ public class JobTests : IDisposable {
 		Assert.NotNull(GameObject.Find("BlackBars(Clone)"));
 		Assert.False(Get<GUITexture>("MatchboxHUD").enabled);
 		EngineHost.Run(2f);
-		Assert.Equal("EndingCamera", Camera());
+		Assert.Equal("EndingCamera", ShownCamera());
 		Assert.Null(GameObject.FindGameObjectWithTag("Player"));
 		Assert.True(Logged("animation: ShipModel CruiseIn"));
 		EngineHost.Run(8f);
@@ -242,12 +242,12 @@ public class JobTests : IDisposable {
 		Assert.Equal("A magic coconut! Press Use to call for help from far away.", Hint());
 		EngineHost.Press("Use");
 		EngineHost.Run(5f);
-		Assert.Equal("ShipCamera1", Camera());
+		Assert.Equal("ShipCamera1", ShownCamera());
 		Assert.False(Get<GUITexture>("ChargeHUD").enabled);
 		EngineHost.Run(3f);
-		Assert.Equal("ShipCamera2", Camera());
+		Assert.Equal("ShipCamera2", ShownCamera());
 		EngineHost.Run(11f);
-		Assert.Equal("Main Camera", Camera());
+		Assert.Equal("Main Camera", ShownCamera());
 		Assert.True(Get<GUITexture>("ChargeHUD").enabled);
 		Assert.Equal("A ship has landed. Climb into its cockpit.", Hint());
 
@@ -258,7 +258,7 @@ public class JobTests : IDisposable {
 		EngineHost.Run(1.5f);
 		Assert.True(Logged("animation: __AWing AWingCloseCockpit"));
 		Enter("Cockpit");
-		Assert.Equal("CockpitCamera", Camera());
+		Assert.Equal("CockpitCamera", ShownCamera());
 		EngineHost.Run(12f);
 		Assert.Equal("Out of this world!", Get<GUIText>("WinTitle").text);
 		Assert.Equal("You left the island among the stars.", Get<GUIText>("WinText").text);

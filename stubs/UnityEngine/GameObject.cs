@@ -1,7 +1,9 @@
 // Stands in for the Unity engine: a GameObject of the level, with its components and children.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine {
 	public sealed class GameObject : Object {
@@ -93,8 +95,8 @@ namespace UnityEngine {
 		private void Send(string methodName, params object[] args) {
 			foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToArray()) {
 				object result = EngineHost.Call(script, methodName, args);
-				if (result is System.Collections.IEnumerator) {
-					script.StartCoroutine((System.Collections.IEnumerator)result);
+				if (result is IEnumerator) {
+					script.StartCoroutine((IEnumerator)result);
 				}
 			}
 		}
@@ -120,6 +122,21 @@ namespace UnityEngine {
 				child.gameObject.Clone().transform.parent = copy.transform;
 			}
 			return copy;
+		}
+
+		/// <summary>
+		/// Copies the fields that a component type adds to Component, as they are.
+		/// </summary>
+		private static void CopyFields(Component source, Component target) {
+			for (Type t = source.GetType(); t != typeof(Component); t = t.BaseType) {
+				foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) {
+					object value = f.GetValue(source);
+					// Lists and dictionaries are copied, so the clone doesn't share them.
+					if (value is Array) value = ((Array)value).Clone();
+					else if (value is ICollection) value = Activator.CreateInstance(value.GetType(), value);
+					f.SetValue(target, value);
+				}
+			}
 		}
 
 		/// <summary>

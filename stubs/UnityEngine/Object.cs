@@ -1,9 +1,7 @@
 // Stands in for the Unity engine: the base of every engine object, with cloning, destruction and
 // the look-ups over the loaded level. No renderer, no physics.
 using System;
-using System.Collections;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine {
 	public class Object {
@@ -50,21 +48,6 @@ namespace UnityEngine {
 		private static GameObject Owner(Object o) {
 			Component part = o as Component;
 			return part != null ? part.gameObject : (GameObject)o;
-		}
-
-		/// <summary>
-		/// Copies the fields that a component type adds to Component, as they are.
-		/// </summary>
-		internal static void CopyFields(Component source, Component target) {
-			for (Type t = source.GetType(); t != typeof(Component); t = t.BaseType) {
-				foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) {
-					object value = f.GetValue(source);
-					// Lists and dictionaries are copied, so the clone doesn't share them.
-					if (value is Array) value = ((Array)value).Clone();
-					else if (value is ICollection) value = Activator.CreateInstance(value.GetType(), value);
-					f.SetValue(target, value);
-				}
-			}
 		}
 
 		public static void Destroy(Object obj) {
