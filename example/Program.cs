@@ -85,7 +85,10 @@ public static class Program {
 		return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>();
 	}
 
-	private static IEnumerable<T> Shown<T>() where T : Behaviour {
+	/// <summary>
+	/// The enabled components of that type on active objects.
+	/// </summary>
+	public static IEnumerable<T> Shown<T>() where T : Behaviour {
 		return Found<T>().Where(part => part.enabled);
 	}
 }

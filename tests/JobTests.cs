@@ -15,6 +15,7 @@ using Xunit;
 /// the engine stand-in's host side as a player would.
 /// </summary>
 public class JobTests : IDisposable {
+	private static readonly string[] EnglishMainMenu = { "button: Instructions", "button: Language", "button: Credits", "button: Play", "button: Quit" };
 	private readonly StringWriter output = new StringWriter();
 
 	public JobTests() {
@@ -62,7 +63,7 @@ public class JobTests : IDisposable {
 	}
 
 	private static string ShownCamera() {
-		return UnityEngine.Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().Single(c => c.enabled).name;
+		return Program.Shown<Camera>().Single().name;
 	}
 
 	private bool Logged(string line) {
@@ -77,8 +78,7 @@ public class JobTests : IDisposable {
 
 	[Fact]
 	public void MenuPagesShowAndBackReturnsToMain() {
-		string[] main = { "button: Instructions", "button: Language", "button: Credits", "button: Play", "button: Quit" };
-		Assert.Equal(main, EngineHost.Drawn);
+		Assert.Equal(EnglishMainMenu, EngineHost.Drawn);
 		foreach (string[] page in new[] { new[] { "Instructions", "label: " + Localizer.GetResource("Menu_Instructions_Content") },
 			new[] { "Credits", "label: A game by TordeTra." }, new[] { "Language", "button: French flag" } }) {
 			Click(page[0]);
@@ -86,7 +86,7 @@ public class JobTests : IDisposable {
 			Assert.Contains("button: Back", EngineHost.Drawn);
 			Assert.DoesNotContain("button: Play", EngineHost.Drawn);
 			Click("Back");
-			Assert.Equal(main, EngineHost.Drawn);
+			Assert.Equal(EnglishMainMenu, EngineHost.Drawn);
 		}
 	}
 
@@ -102,7 +102,7 @@ public class JobTests : IDisposable {
 		Click("Langue");
 		Click("English flag");
 		Click("Back");
-		Assert.Equal(new[] { "button: Instructions", "button: Language", "button: Credits", "button: Play", "button: Quit" }, EngineHost.Drawn);
+		Assert.Equal(EnglishMainMenu, EngineHost.Drawn);
 	}
 
 	[Fact]

@@ -82,7 +82,7 @@ namespace UnityEngine {
 				}
 			}
 			foreach (AnimationEvent evt in current.events.ToArray()) {
-				if (evt.time >= from && (evt.time < from + Time.deltaTime || ended)) {
+				if (evt.time >= from && (evt.time < time || ended)) {
 					gameObject.SendMessage(evt.functionName);
 				}
 			}
