@@ -38,10 +38,10 @@ public class DayNightController : Singleton<DayNightController> {
 	public float duskLightIntensity = 0.12f;
 	public float nightLightIntensity = 0.04f;
 	
-	public Color dawnLightColor = new Color(255f, 228f, 154f, 255f);
-	public Color dayLightColor = new Color(133f, 119f, 81f, 255f);
-	public Color duskLightColor = new Color(247f, 224f, 120f, 255f);
-	public Color nightLightColor = new Color(80f, 80f, 80f, 255f);
+	public Color dawnLightColor = new Color(255f/255f, 228f/255f, 154f/255f, 1f);
+	public Color dayLightColor = new Color(133f/255f, 119f/255f, 81f/255f, 1f);
+	public Color duskLightColor = new Color(247f/255f, 224f/255f, 120f/255f, 1f);
+	public Color nightLightColor = new Color(80f/255f, 80f/255f, 80f/255f, 1f);
 	
 	public Material waterMaterial;
 	

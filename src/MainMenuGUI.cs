@@ -41,6 +41,10 @@ public class MainMenuGUI : MonoBehaviour {
 		
 	}
 	
+	private void OnDestroy() {
+		Localizer.CultureChanged -= HandleLocalizerCultureChanged;
+	}
+	
 	protected void OnGUI() {
 		GUI.skin = menuSkin;
 		GUI.BeginGroup(menuAreaNormalized);

@@ -98,6 +98,7 @@ public class RegularEnding {
 		winSubtext.text = endingSubtext;
 		
 		yield return new WaitForSeconds(endingSubtextDuration);
+		winSubtext.enabled = false;
 		// The first fader darkens the scene before the title and hint appear over it.
 		GameObject.Instantiate(fader);
 		

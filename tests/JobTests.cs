@@ -312,7 +312,7 @@ public class JobTests : IDisposable {
 		Assert.InRange(RenderSettings.skybox.GetFloat("_Blend"), 0.45f, 0.55f);
 		Assert.InRange(sun.intensity, 0.25f, 0.27f);
 		Assert.InRange(water.GetFloat("_Emission"), 0.6f, 0.7f);
-		Assert.InRange(RenderSettings.ambientLight.r, 185f, 195f);
+		Assert.InRange(RenderSettings.ambientLight.r, 0.72f, 0.76f);
 		EngineHost.Run(5.2f);
 		Assert.Equal(DayPhase.Dusk, DayNightController.CurrentPhase);
 		Assert.Equal("Dusk sky", RenderSettings.skybox.name);

@@ -53,6 +53,7 @@ namespace UnityEngine {
 		public static void Destroy(Object obj) {
 			if (obj is Component) {
 				obj.destroyed = true;
+				if (((Component)obj).awoken) EngineHost.Call((Component)obj, "OnDestroy");
 				((Component)obj).gameObject.components.Remove((Component)obj);
 				return;
 			}
@@ -64,6 +65,7 @@ namespace UnityEngine {
 			go.destroyed = true;
 			foreach (Component part in go.components) {
 				part.destroyed = true;
+				if (part.awoken) EngineHost.Call(part, "OnDestroy");
 			}
 			EngineHost.objects.Remove(go);
 		}
