@@ -51,10 +51,11 @@ namespace UnityEngine {
 		}
 
 		public static void Destroy(Object obj) {
-			if (obj is Component) {
-				obj.destroyed = true;
-				if (((Component)obj).awoken) EngineHost.Call((Component)obj, "OnDestroy");
-				((Component)obj).gameObject.components.Remove((Component)obj);
+			Component component = obj as Component;
+			if (component != null) {
+				component.destroyed = true;
+				if (component.awoken) EngineHost.Call(component, "OnDestroy");
+				component.gameObject.components.Remove(component);
 				return;
 			}
 			GameObject go = (GameObject)obj;
