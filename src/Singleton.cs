@@ -8,15 +8,15 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour {
 		get {
 			// Looked up on first use and cached. If the scene has none, an error is logged and
 			// null is returned.
-			if (Singleton<T>._instance == null) {
-				Singleton<T>._instance = (T) FindObjectOfType(typeof(T));
+			if (_instance == null) {
+				_instance = (T) FindObjectOfType(typeof(T));
 				
-				if (Singleton<T>._instance == null) {
+				if (_instance == null) {
 					Debug.LogError("An instance of " + typeof(T) + " is needed in the scene, but there is none.");
 				}
 			}
 			
-			return Singleton<T>._instance;
+			return _instance;
 		}
 	}
 }
