@@ -122,7 +122,7 @@ public class DayNightController : Singleton<DayNightController> {
 	
 	private void Reset() {
 		// The outgoing skybox is kept so that its _Blend can be zeroed after the switch.
-		Material dummySkybox = RenderSettings.skybox;
+		Material previousSkybox = RenderSettings.skybox;
 			
 		switch (currentPhase) {
 		case DayPhase.Dawn:
@@ -156,7 +156,7 @@ public class DayNightController : Singleton<DayNightController> {
 		}
 		
 		// Both blends return to 0, so the new skybox starts its transition from the beginning.
-		dummySkybox.SetFloat("_Blend", 0);
+		previousSkybox.SetFloat("_Blend", 0);
 		RenderSettings.skybox.SetFloat("_Blend", 0);
 	}
 

@@ -21,16 +21,16 @@ public class ManualFader : MonoBehaviour {
 			timer += Time.deltaTime;
 			
 			Color newTextureColor = guiTexture.color;
-			// currentTime can pass 1 on the last frame; Lerp clamps it, so alpha ends at exactly 0
+			// fadeCompletion can pass 1 on the last frame; Lerp clamps it, so alpha ends at exactly 0
 			// or 1.
-			float currentTime = timer / fadeTime;
+			float fadeCompletion = timer / fadeTime;
 				
 			switch (faderDirection) {
 			case FaderDirection.In :
-				newTextureColor.a = Mathf.Lerp(0f, 1f, currentTime);
+				newTextureColor.a = Mathf.Lerp(0f, 1f, fadeCompletion);
 				break;
 			case FaderDirection.Out :
-				newTextureColor.a = Mathf.Lerp(0f, 1f, 1f - currentTime);
+				newTextureColor.a = Mathf.Lerp(0f, 1f, 1f - fadeCompletion);
 				break;
 			}
 			

@@ -111,9 +111,9 @@ public class SpecialEnding {
 
 	private void SetCameraTarget(GameObject camera, Transform target) {
 		// A camera without SmoothLookAt keeps its fixed direction.
-		SmoothLookAt sla = camera.GetComponent<SmoothLookAt>();
-		if (sla != null) {
-			sla.target = target;
+		SmoothLookAt smoothLookAt = camera.GetComponent<SmoothLookAt>();
+		if (smoothLookAt != null) {
+			smoothLookAt.target = target;
 		}
 	}
 }
