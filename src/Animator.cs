@@ -21,7 +21,6 @@ public class Animator : MonoBehaviour {
 	void Update () {
 		// Lerp clamps its fraction to 0..1, so x stops at xEndPosition after 1/speed seconds. For
 		// example, speed 2 arrives after 0.5 s.
-		Vector3 v = new Vector3(Mathf.Lerp(xStartPosition, xEndPosition, (Time.time - startTime) * speed), tr.position.y, tr.position.z);
-		tr.position = v;
+		tr.position = new Vector3(Mathf.Lerp(xStartPosition, xEndPosition, (Time.time - startTime) * speed), tr.position.y, tr.position.z);
 	}
 }

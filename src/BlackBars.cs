@@ -48,9 +48,7 @@ public class BlackBars : MonoBehaviour {
 		topBar = transform.FindChild("TopBar").guiTexture;
 
 		// Both bars are two pixels wider than the screen and start at zero height.
-		Rect r = new Rect(0,0, Screen.width+2, 0);
-		
-		bottomRect = topRect = r;
+		bottomRect = topRect = new Rect(0,0, Screen.width+2, 0);
 		
 		bottomBar.pixelInset = bottomRect;
 		topBar.pixelInset = topRect;

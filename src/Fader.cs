@@ -12,10 +12,9 @@ public class Fader : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Set to fullscreen
-		Rect pr = new Rect(Screen.width*-0.5f, Screen.height*-0.5f, Screen.width, Screen.height);
 		// The inset is centred on the texture's position and sized to the screen. For example,
 		// 1920×1080 gives x -960 and y -540.
-		guiTexture.pixelInset = pr;
+		guiTexture.pixelInset = new Rect(Screen.width*-0.5f, Screen.height*-0.5f, Screen.width, Screen.height);
 	}
 	
 	// Update is called once per frame

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.IO;
 using System.Collections.Generic;
-using System.Linq;
 using TordeTra.Common;
 using System.Globalization;
 
@@ -43,15 +42,11 @@ public class GameManager : Singleton<GameManager> {
 		
 			// Every TextAsset under Resources is keyed by its asset name; two assets with the same
 			// name make Add throw.
-			var resourceAssets = Resources.LoadAll(string.Empty, typeof(TextAsset)).Cast<TextAsset>();
-			foreach (TextAsset asset in resourceAssets) {
-				var ms = new MemoryStream(asset.bytes);
-				resourceFiles.Add(asset.name, ms);
+			foreach (TextAsset asset in Resources.LoadAll(string.Empty, typeof(TextAsset))) {
+				resourceFiles.Add(asset.name, new MemoryStream(asset.bytes));
 			}
 
-			CultureInfo culture = new CultureInfo(language);
-			
-			Localizer.Initialize(resourceFiles, culture);
+			Localizer.Initialize(resourceFiles, new CultureInfo(language));
 			
 			// Without a name, the Localizer keeps whatever resource file it chose itself.
 			if (!string.IsNullOrEmpty(defaultResourceFileName)) {

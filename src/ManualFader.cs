@@ -10,8 +10,7 @@ public class ManualFader : MonoBehaviour {
 	
 	private void Start() {
 		// The inset is centred on the texture position and two pixels wider than the screen.
-		Rect rect = new Rect(Screen.width * -0.5f, Screen.height * -0.5f, Screen.width + 2, Screen.height);
-		guiTexture.pixelInset = rect;
+		guiTexture.pixelInset = new Rect(Screen.width * -0.5f, Screen.height * -0.5f, Screen.width + 2, Screen.height);
 
 		Reset();
 	}
